@@ -85,6 +85,7 @@ namespace wmDownloader2 {
 
 		private void loadFileList()
 		{
+			RSfiles.Clear();
 			try {
 				System.IO.StreamReader sr = new System.IO.StreamReader(DownFolder.Text + @"\files.txt");
 				string line = null;
@@ -202,6 +203,18 @@ namespace wmDownloader2 {
 			}
 			saveFileList();
 			filesToUI();
+		}
+
+		private void menuItem6_Click(object sender, EventArgs e)
+		{
+			for(int i=0;i<FilesList.Count;i++)
+			{
+				if ( FilesList[i] is ManilaPanelCheckBoxItem)
+				{
+					((ManilaPanelCheckBoxItem) FilesList[i]).Checked = true;
+				}
+			}
+			FilesList.Refresh();
 		}
 
 		// url downloadles
@@ -548,6 +561,7 @@ namespace wmDownloader2 {
 			// menuItem6
 			// 
 			this.menuItem6.Text = "Select all";
+			this.menuItem6.Click += new System.EventHandler(this.menuItem6_Click);
 			// 
 			// menuItem7
 			// 
@@ -624,6 +638,7 @@ namespace wmDownloader2 {
 			this.FilesList.Name = "FilesList";
 			this.FilesList.Size = new System.Drawing.Size(240, 210);
 			this.FilesList.TabIndex = 3;
+			this.FilesList.DoubleClick += new System.EventHandler(this.FilesList_DoubleClick);
 			// 
 			// panel1
 			// 
@@ -725,6 +740,7 @@ namespace wmDownloader2 {
 			// menuItem1
 			// 
 			this.menuItem1.Text = "Remove selected";
+			this.menuItem1.Click += new System.EventHandler(this.menuItem5_Click);
 			// 
 			// Form1
 			// 
