@@ -76,7 +76,6 @@ namespace MichyPrima.ManilaDotNetSDK {
 		public KListControl()
 		{
 			AutoScroll = true;
-			DoubleBuffered = true;
 		}
 
 		public int Count
