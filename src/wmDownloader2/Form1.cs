@@ -174,6 +174,7 @@ namespace wmDownloader2 {
 		{
 			menuItem2.Enabled = false;
 			System.Threading.Thread T = new System.Threading.Thread(new System.Threading.ThreadStart(this.Worker));
+			T.IsBackground = true; // exit doesn't wait for the worker
 			T.Start();
 		}
 
@@ -375,7 +376,7 @@ namespace wmDownloader2 {
 										if ( downloadFile(downloadURL) )
 										{
 											// if downloaded succesfully remove file from download list
-											this.Invoke(new DRemoveLink(this.removeLink),new object[]{0});
+											this.Invoke(new DRemoveLink(this.removeLink),new object[]{RSfiles.IndexOf(link)});
 											this.Invoke(new DLog(this.log),new object[]{"Download completed"});
 											break;
 										}
@@ -387,20 +388,22 @@ namespace wmDownloader2 {
 									else
 									{
 										this.Invoke(new DLog(this.log),new object[]{"no mirror"});
-										break;
 									}
 								}
 							}
 						}
 						else // no download start - may be deleted link
 						{
-							this.Invoke(new DRemoveLink(this.removeLink),new object[]{0});
+							this.Invoke(new DRemoveLink(this.removeLink),new object[]{RSfiles.IndexOf(link)});
 							this.Invoke(new DLog(this.log),new object[]{"File deleted or wrong link ?"});
 							break;
 						}
 					}
 					catch(Exception E)
 					{
+						// the form is gone if the user exits meanwhile
+						if ( this.IsDisposed )
+							return;
 						this.Invoke(new DLog(this.log),new object[]{"APP ERROR: " + E.Message});
 					}
 					// eg. retry delay
@@ -450,7 +453,9 @@ namespace wmDownloader2 {
 
 		private void removeLink(int id)
 		{
-			RSfiles.RemoveAt(id);
+			// the link may be removed by the user meanwhile
+			if ( id >= 0 )
+				RSfiles.RemoveAt(id);
 			saveFileList();
 			filesToUI();
 		}

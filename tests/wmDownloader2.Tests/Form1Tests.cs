@@ -3,6 +3,7 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
+using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using MichyPrima.ManilaDotNetSDK;
@@ -33,6 +34,26 @@ namespace wmDownloader2.Tests {
 			Microsoft.Win32.RegistryKey regKey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(@"Software\wmDownloader");
 			regKey.SetValue("folder", dir);
 			regKey.Close();
+		}
+
+		// a port that nothing listens on
+		static int freePort()
+		{
+			TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+			free.Start();
+			int port = ((IPEndPoint) free.LocalEndpoint).Port;
+			free.Stop();
+			return port;
+		}
+
+		// runs the form's messages until done, or to the end
+		static void pumpUntil(Func<bool> done, DateTime end)
+		{
+			while ( !done() && DateTime.Now < end )
+			{
+				Application.DoEvents();
+				Thread.Sleep(10);
+			}
 		}
 
 		static T field<T>(Form1 f, string name)
@@ -187,33 +208,66 @@ namespace wmDownloader2.Tests {
 		{
 			string served = folder();
 			File.WriteAllText(Path.Combine(served, "a.zip"), "bytes of a.zip");
-			TcpListener free = new TcpListener(IPAddress.Loopback, 0);
-			free.Start();
-			int port = ((IPEndPoint) free.LocalEndpoint).Port;
-			free.Stop();
+			File.WriteAllText(Path.Combine(served, "b.rar"), "bytes of b.rar");
+			int port = freePort();
+			// a ticket wait of one second
 			Thread server = new Thread(delegate() {
-				Assembly.Load("RapidshareServer").EntryPoint.Invoke(null, new object[] { new string[] { served, port.ToString() } });
+				Assembly.Load("RapidshareServer").EntryPoint.Invoke(null, new object[] { new string[] { served, port.ToString(), "1" } });
 			});
 			server.IsBackground = true;
 			server.Start();
 			WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + port);
-			string dir = folder(A, C);
+			string dir = folder(A, B, C);
 			setting(dir);
 			using ( Form1 f = show("Logs") )
 			{
 				TextBox log = field<TextBox>(f, "LogText");
 				field<MenuItem>(f, "menuItem2").PerformClick();
 				DateTime end = DateTime.Now.AddSeconds(60);
-				while ( !log.Text.Contains("All jobs done") && DateTime.Now < end )
-				{
-					Application.DoEvents();
-					Thread.Sleep(10);
-				}
+				pumpUntil(delegate { return log.Text.Contains("Wait for ticket"); }, end);
+				// the link that downloads is removed meanwhile, the others stay to be done
+				check(f, "a.zip");
+				field<MenuItem>(f, "menuItem5").PerformClick();
+				pumpUntil(delegate { return log.Text.Contains("All jobs done"); }, end);
 				Assert.Equal("bytes of a.zip", File.ReadAllText(Path.Combine(dir, "a.zip")));
+				Assert.Equal("bytes of b.rar", File.ReadAllText(Path.Combine(dir, "b.rar")));
 				Assert.Empty(File.ReadAllLines(Path.Combine(dir, "files.txt")));
 				Assert.Contains("Download completed", log.Text);
 				Assert.Contains("File deleted or wrong link ?", log.Text);
 			}
+		}
+
+		[Fact]
+		public void StartWaitsBeforeItAsksAgainForAPageWithoutMirror()
+		{
+			int port = freePort();
+			HttpListener server = new HttpListener();
+			server.Prefixes.Add("http://*:" + port + "/");
+			server.Start();
+			int asked = 0;
+			// each page has the free form and no mirror
+			Thread pages = new Thread(delegate() {
+				while ( true )
+				{
+					HttpListenerContext c = server.GetContext();
+					asked++;
+					byte[] b = Encoding.ASCII.GetBytes("<form action=\"http://rs1.rapidshare.com/files/1/a.zip\" method=\"post\">\n<input type=\"hidden\" name=\"dl.start\" value=\"Free\" />");
+					c.Response.OutputStream.Write(b, 0, b.Length);
+					c.Response.Close();
+				}
+			});
+			pages.IsBackground = true;
+			pages.Start();
+			WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + port);
+			setting(folder(A));
+			// the worker goes on waiting on this form to the end of the run
+			Form1 f = show("Status");
+			Label status = field<Label>(f, "RSInfoL");
+			field<MenuItem>(f, "menuItem2").PerformClick();
+			DateTime end = DateTime.Now.AddSeconds(10);
+			pumpUntil(delegate { return status.Text.StartsWith("Wait"); }, end);
+			Assert.Equal("Wait 2:0", status.Text);
+			Assert.Equal(2, asked);
 		}
 	}
 }
