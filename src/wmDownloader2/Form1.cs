@@ -355,8 +355,8 @@ namespace wmDownloader2 {
 								}
 								else
 								{
-									System.Text.RegularExpressions.Match ticketW = System.Text.RegularExpressions.Regex.Match(dl,$"var c=(.+); ");
-									System.Text.RegularExpressions.Match mirror = System.Text.RegularExpressions.Regex.Match(dl,$"name=\"mirror\" onclick=\"document.dlf.action=(.+);");
+									System.Text.RegularExpressions.Match ticketW = System.Text.RegularExpressions.Regex.Match(dl,"var c=(.+); ");
+									System.Text.RegularExpressions.Match mirror = System.Text.RegularExpressions.Regex.Match(dl,"name=\"mirror\" onclick=\"document.dlf.action=(.+);");
 									// check that we got information about mirror and time to wait
 									if ( mirror.Success && ticketW.Success )
 									{
