@@ -128,7 +128,7 @@ namespace wmDownloader2 {
 			FilesList.AddItem(M);
 		}
 
-		private void manilaButton1_Click(object sender, EventArgs e)
+		private void AddB_Click(object sender, EventArgs e)
 		{
 			string newValue = this.FileURLTB.Text;
 			if ( System.Text.RegularExpressions.Regex.IsMatch(newValue,@"^http://rapidshare.com") )
@@ -153,7 +153,7 @@ namespace wmDownloader2 {
 			this.contextMenu1.Show(this.FilesList,new Point(2,2));
 		}
 
-		private void manilaButton1_Click_1(object sender, EventArgs e)
+		private void manilaButton1_Click(object sender, EventArgs e)
 		{
 			Microsoft.Win32.RegistryKey regKey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(@"Software\wmDownloader");
 			regKey.SetValue("folder",DownFolder.Text);
@@ -669,7 +669,7 @@ namespace wmDownloader2 {
 			this.AddB.Size = new System.Drawing.Size(60, 24);
 			this.AddB.TabIndex = 1;
 			this.AddB.Text = "Add";
-			this.AddB.Click += new System.EventHandler(this.manilaButton1_Click);
+			this.AddB.Click += new System.EventHandler(this.AddB_Click);
 			// 
 			// Config
 			// 
@@ -689,7 +689,7 @@ namespace wmDownloader2 {
 			this.manilaButton1.Size = new System.Drawing.Size(68, 24);
 			this.manilaButton1.TabIndex = 3;
 			this.manilaButton1.Text = "Save";
-			this.manilaButton1.Click += new System.EventHandler(this.manilaButton1_Click_1);
+			this.manilaButton1.Click += new System.EventHandler(this.manilaButton1_Click);
 			// 
 			// manilaButton2
 			// 
